@@ -166,7 +166,7 @@ public class Drag : MonoBehaviour
             // The object must be named "rect" and have a Renderer. Its world bounds act as the
             // drop zone.
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -192,7 +192,7 @@ public class Drag : MonoBehaviour
         if (gameObject.transform.name == "lamb2")
         {
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -208,7 +208,7 @@ public class Drag : MonoBehaviour
         if (gameObject.transform.name == "lamb3")
         {
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -223,7 +223,7 @@ public class Drag : MonoBehaviour
         if (gameObject.transform.name == "lamb4")
         {
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -238,7 +238,7 @@ public class Drag : MonoBehaviour
         if (gameObject.transform.name == "lamb5")
         {
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -254,7 +254,7 @@ public class Drag : MonoBehaviour
         if (gameObject.transform.name == "lamb6")
         {
             if (pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y &&
                 pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
                 pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y)
             {
@@ -277,9 +277,9 @@ public class Drag : MonoBehaviour
             
 
             if (pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
-                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
+                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y &&
                 pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x)
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y)
             {
                 // Order 13 puts the knife above the lambs' range. The piece being cut gets 14 so
                 // it draws over the knife.
@@ -299,9 +299,9 @@ public class Drag : MonoBehaviour
             
 
             if (pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
-                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
+                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y &&
                 pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x)
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y)
             {
                 GameObject.Find("knife").GetComponent<tk2dSprite>().SortingOrder = 13;
 
@@ -321,9 +321,9 @@ public class Drag : MonoBehaviour
             
 
             if (pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
-                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
+                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y &&
                 pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x)
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y)
             {
                 GameObject.Find("knife").GetComponent<tk2dSprite>().SortingOrder = 13;
 
@@ -341,9 +341,9 @@ public class Drag : MonoBehaviour
            
 
             if (pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
-                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
+                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y &&
                 pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x)
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y)
             {
                 GameObject.Find("knife").GetComponent<tk2dSprite>().SortingOrder = 13;
 
@@ -361,9 +361,9 @@ public class Drag : MonoBehaviour
             
 
             if (pos.x > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
-                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.x &&
+                pos.y > GameObject.Find("rect").GetComponent<Renderer>().bounds.min.y &&
                 pos.x < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x &&
-                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.x)
+                pos.y < GameObject.Find("rect").GetComponent<Renderer>().bounds.max.y)
             {
                 GameObject.Find("knife").GetComponent<tk2dSprite>().SortingOrder = 13;
 
@@ -620,12 +620,15 @@ public class Drag : MonoBehaviour
             ActionUpEvent();
         }
 
-        // This is checked on every release of any draggable, once all six lambs have entered the
-        // zone. Each release after that starts the door and truck sequence again.
+        // This is checked on every release of any draggable. The release that finds all six lambs
+        // in the zone starts the door and truck sequence, and clears the counters so that no later
+        // release starts it again.
         if (GameManager.Instance.i1 >= 1 && GameManager.Instance.i2 >= 1 && GameManager.Instance.i3 >= 1 && GameManager.Instance.i4 >= 1 && GameManager.Instance.i5 >= 1 && GameManager.Instance.i6 >= 1)
         {
-            // WorldAxisAdd rotates relative to the current angle, so every qualifying release adds
-            // another 112.21 degrees. The truck only leaves after the door tween completes.
+            GameManager.Instance.i1 = GameManager.Instance.i2 = GameManager.Instance.i3 = GameManager.Instance.i4 = GameManager.Instance.i5 = GameManager.Instance.i6 = 0;
+
+            // WorldAxisAdd rotates relative to the current angle, adding 112.21 degrees to close
+            // the door. The truck only leaves after the door tween completes.
             GameObject.Find("door").transform.DORotate(new Vector3(112.21f, 0, 0), 2, RotateMode.WorldAxisAdd).OnComplete(movetruck);
 
             // The lambs are parented to the truck so they travel with it when movetruck slides the
