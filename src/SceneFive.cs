@@ -46,8 +46,7 @@ public class SceneFive : MonoBehaviour
 		GameObject.Find("handle").GetComponent<tk2dButton>().enabled = true; 
 	}
 	/// <summary>
-	/// Each branch disables the handle except the first, where it stays enabled during the first
-	/// drop, so a second press there restarts the same chain and sound.
+	/// Each branch disables the handle, so a second press cannot restart the chain while it drops.
 	/// </summary>
 	void handle_btn ()
 	{
@@ -58,6 +57,8 @@ public class SceneFive : MonoBehaviour
 		// branches in moveout, movein, queue and slider_move_position.
 		if (move_chain == 0) 
 		{
+			GameObject.Find("handle").GetComponent<tk2dButton>().enabled = false; 
+
 			GameObject.Find("finger").transform.DOScale(new Vector2(0, 0), 0); 
 			DOTween.Pause ("12");
 
