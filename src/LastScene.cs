@@ -52,6 +52,7 @@ public class LastScene : MonoBehaviour
     IEnumerator stopsound()
     {
         yield return new WaitForSeconds(3);
+        GameObject.Find("truck_sound").GetComponent<AudioSource>().Stop();
     }
     public void checkcompleted()
     {
