@@ -59,7 +59,7 @@ public class LastScene : MonoBehaviour
         // All six flags must equal 1 before the truck leaves.
         if (GameManager.Instance.a == 1 && GameManager.Instance.b == 1 && GameManager.Instance.c == 1 && GameManager.Instance.d == 1 && GameManager.Instance.e == 1 && GameManager.Instance.f == 1)
         {
-            GameObject.Find("truck").transform.DOMoveX(9, 2).SetEase(Ease.Linear).OnComplete(tyre_stop);
+            GameObject.Find("truck").transform.DOMoveX(9, 2).SetEase(Ease.Linear);
 
             GameObject.Find("truck_sound").GetComponent<AudioSource>().Play();
             StartCoroutine("stopsound");

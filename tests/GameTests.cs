@@ -288,6 +288,7 @@ public class LastSceneTests
         string loaded = LoadBoxes(game, 6);
         Assert.Contains("sound yeah plays", loaded);
         Assert.Contains("sound truck_sound stops", loaded);
+        Assert.DoesNotContain("Exception", loaded);
         Assert.Contains("truck position (9.00", game.Play("show truck"));
         Assert.Contains("reply position (3.50", game.Play("show reply"));
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.example.app", game.Play("click rateus"));
