@@ -505,15 +505,12 @@ public class Drag : MonoBehaviour
             {
                 Debug.Log("rect4 found");
 
-                // The box flag is set after checkcompleted returns, so the check made in this
-                // frame does not yet see this box. The flag shows up on the next drag frame inside
-                // the zone.
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 // Each box sets its own flag (a to f) to 1. Repeat drops leave it at 1.
+                // It is set before checkcompleted, so the check made in this frame sees this box.
                 GameManager.Instance.a = 1;
 
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
@@ -527,10 +524,10 @@ public class Drag : MonoBehaviour
                 Debug.Log("rect4 found");
 
 
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 GameManager.Instance.b = 1;
+
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
@@ -543,10 +540,10 @@ public class Drag : MonoBehaviour
             {
                 Debug.Log("rect4 found");
 
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 GameManager.Instance.c = 1;
+
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
@@ -559,10 +556,10 @@ public class Drag : MonoBehaviour
             {
                 Debug.Log("rect4 found");
 
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 GameManager.Instance.d = 1;
+
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
@@ -576,10 +573,10 @@ public class Drag : MonoBehaviour
                 Debug.Log("rect4 found");
 
 
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 GameManager.Instance.e = 1;
+
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
@@ -593,10 +590,10 @@ public class Drag : MonoBehaviour
                 Debug.Log("rect4 found");
 
 
-                FindObjectOfType<LastScene>().checkcompleted();
-
-
                 GameManager.Instance.f = 1;
+
+
+                FindObjectOfType<LastScene>().checkcompleted();
             }
         }
 
