@@ -42,9 +42,9 @@ public class LastScene : MonoBehaviour
     }
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Loads the previous build index. GetKey is true on every frame the key is held.
+            // Loads the previous build index. GetKeyDown is true only on the frame of the press.
             Application.LoadLevel(Application.loadedLevel - 1);
         }
 

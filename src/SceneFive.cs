@@ -37,7 +37,7 @@ public class SceneFive : MonoBehaviour
 	}
 	void Update ()
 	{
-		if(Input.GetKey(KeyCode.Escape) )
+		if(Input.GetKeyDown(KeyCode.Escape) )
 			Application.LoadLevel(Application.loadedLevel - 1);
 	}
 	void btnenable()

@@ -50,7 +50,7 @@ void slider_move()
 	
 	// Update is called once per frame
 	void Update () {
-	if(Input.GetKey(KeyCode.Escape))
+	if(Input.GetKeyDown(KeyCode.Escape))
 			{
 			// Escape returns to the scene one build index earlier.
 			Application.LoadLevel(Application.loadedLevel - 1);

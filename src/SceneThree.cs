@@ -28,8 +28,8 @@ public class SceneThree : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-		// GetKey fires every frame while held, so LoadLevel may be requested more than once.
-		if (Input.GetKey(KeyCode.Escape)) 
+		// GetKeyDown fires once a press, so a held key requests LoadLevel only once.
+		if (Input.GetKeyDown(KeyCode.Escape)) 
 		{
 			Application.LoadLevel(Application.loadedLevel - 1);
 		}

@@ -289,7 +289,10 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         internal static KeyCode? held;
 
-        public static bool GetKey(KeyCode key)
+        /// <summary>
+        /// The host holds a key for one frame only: the frame it goes down.
+        /// </summary>
+        public static bool GetKeyDown(KeyCode key)
         {
             return held == key;
         }
