@@ -120,7 +120,7 @@ public class SceneSix : MonoBehaviour {
 
 			// Each press shifts the slider left by a fixed stop, e.g. 4.028014 to 2.428014 is 1.6
 			// units; sliderstop silences the belt sound once the move ends.
-			GameObject.Find ("slider").transform.DOMoveX (4.028014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);;
+			GameObject.Find ("slider").transform.DOMoveX (4.028014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);
 
 			// Drag is re-added so the knife can be dragged again; every cut_pieceN destroys it
 			// first, which keeps a second cut from starting while the animation runs.
@@ -137,13 +137,13 @@ public class SceneSix : MonoBehaviour {
 
 			// The zero-length scale with a 1 s delay brings the drag hint back after the conveyor
 			// has started.
-			GameObject.Find ("finger").transform.DOScale (new Vector2 (0.4f, 0.4f), 0f).SetDelay(1f);;
+			GameObject.Find ("finger").transform.DOScale (new Vector2 (0.4f, 0.4f), 0f).SetDelay(1f);
 		}
 		else if (GameManager.Instance.piece_number == 2) 
 		{
 			GameObject.Find ("finger1").transform.DOScale (new Vector2 (0f, 0f), 0f);
 
-			GameObject.Find ("slider").transform.DOMoveX (2.428014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);;
+			GameObject.Find ("slider").transform.DOMoveX (2.428014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);
 
 			GameObject.Find ("knife").AddComponent<Drag> ();
 
@@ -151,13 +151,13 @@ public class SceneSix : MonoBehaviour {
 
 			GameManager.Instance.piece_number = 3;
 
-			GameObject.Find ("finger").transform.DOScale (new Vector2 (0.4f, 0.4f), 0f).SetDelay(1f);;
+			GameObject.Find ("finger").transform.DOScale (new Vector2 (0.4f, 0.4f), 0f).SetDelay(1f);
 		}
 		else if (GameManager.Instance.piece_number == 3) 
 		{
 			GameObject.Find ("finger1").transform.DOScale (new Vector2 (0f, 0f), 0f);
 
-			GameObject.Find ("slider").transform.DOMoveX (1.2528014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);;
+			GameObject.Find ("slider").transform.DOMoveX (1.2528014f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);
 
 			GameObject.Find ("knife").AddComponent<Drag> ();
 
@@ -171,7 +171,7 @@ public class SceneSix : MonoBehaviour {
 		{
 			GameObject.Find ("finger1").transform.DOScale (new Vector2 (0f, 0f), 0f);
 
-			GameObject.Find ("slider").transform.DOMoveX (0.05f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);;
+			GameObject.Find ("slider").transform.DOMoveX (0.05f, 1f).SetEase (Ease.Linear).OnComplete(sliderstop);
 
 			GameObject.Find ("knife").AddComponent<Drag> ();
 
@@ -189,7 +189,7 @@ public class SceneSix : MonoBehaviour {
 			// after a 1.5 s delay, so the second tween is started later.
 			StartCoroutine ("setactivechain");
 
-			GameObject.Find ("slider").transform.DOLocalMoveX (-8f, 2f).SetEase (Ease.Linear).OnComplete(sliderstop);;
+			GameObject.Find ("slider").transform.DOLocalMoveX (-8f, 2f).SetEase (Ease.Linear).OnComplete(sliderstop);
 
 			// The 2 s delay lets the slider finish its 2 s exit before the chain moves.
 			GameObject.Find ("chain_move").transform.DOLocalMoveX (-5.16f, 2f).SetEase (Ease.Linear).SetDelay(2f);
